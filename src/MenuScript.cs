@@ -393,8 +393,7 @@ public class MenuScript : MonoBehaviour
 	public virtual void EnemyChangeLevels(int levelChange)
 	{
 		int i = 0;
-		// The last enemy is never raised, because the loop stops at length - 1.
-		while(i < ShownEnemyArmy.length - 1)
+		while(i < ShownEnemyArmy.length)
 		{
 			string[] splitcurrent = ShownEnemyArmy[i].ToString().Split(" "[0]);
 			int lvl = int.Parse(splitcurrent[1]);
@@ -438,11 +437,10 @@ public class MenuScript : MonoBehaviour
 			}
 			i++;
 		}
-		// i is the index of the last fighter copied, so i + 1 is the count. The result is their
-		// whole-number average level, e.g. levels 2, 3, 5 give 10 / 3 = 3.
-		thisdif /= i + 1;
+		// The whole-number average level of the fighters copied, e.g. levels 2, 3, 5 give 10 / 3 = 3.
+		thisdif /= ShownEnemyArmy.length;
 		// About 30% of the copied count, at least 1. Example: 7 fighters give (int)2.1 = 2.
-		int howmanylvls = (int)((i + 1) * 0.3f);
+		int howmanylvls = (int)(ShownEnemyArmy.length * 0.3f);
 		if(howmanylvls < 1)
 		{
 			howmanylvls = 1;
@@ -860,7 +858,15 @@ public class MenuScript : MonoBehaviour
 	}
 	public virtual void DoExit()
 	{
-		Application.Quit();
+		ClickedDontShowAgain = PlayerPrefs.GetInt("DontShowRateAgain");
+		if(ClickedDontShowAgain == 1)
+		{
+			Application.Quit();
+		}
+		else
+		{
+			ExitScreen = true;
+		}
 	}
 	public virtual void GUIPickFight()
 	{
@@ -881,8 +887,8 @@ public class MenuScript : MonoBehaviour
 			GetNewEnemy();
 		}
 		GUI.enabled = true;
-		// Both branches of the ternary give MapSizes.Length, so Next is disabled on the last map.
-		if(CurrentMap >= ((object[])(object)MapSizes == null ? MapSizes.Length : MapSizes.Length) - 1)
+		// Next is disabled on the last map.
+		if(CurrentMap >= MapSizes.Length - 1)
 		{
 			GUI.enabled = false;
 		}
@@ -914,6 +920,11 @@ public class MenuScript : MonoBehaviour
 			SceneManager.LoadScene(CurrentMap + 1);
 		}
 		GUI.enabled = true;
+		if(GUI.Button(new Rect(Screen.width * 0.55f,Screen.height * 0.85f,Screen.width * 0.4f,Screen.height * 0.08f),"Tactics"))
+		{
+			Showing = "Tactics";
+			ShownCharOrganize = 0;
+		}
 		GUI.Label(new Rect(Screen.width * 0.55f,Screen.height * 0.1f,Screen.width * 0.4f,Screen.height * 0.1f),"Enemy:");
 		if(GUI.Button(new Rect(Screen.width * 0.55f,Screen.height * 0.2f,Screen.width * 0.4f,Screen.height * 0.1f),"Pick another enemy"))
 		{

@@ -133,13 +133,17 @@ public class SpawnMasterScript : MonoBehaviour
 		
 		if( team == 1 )
 		{
-			// Roster entries are "Class Level", separated by a single space. The second word must
+			// Roster entries are "Class Level Order", separated by a single space. The second word must
 			// parse as an int.
 			String[] a = CompleteTeam1[who].Split(new char[]{' '});
 			String b = a[0];
 			int c = int.Parse(a[1]);
+			// The third word is the order from the Tactics screen: "Charge", "Focus1".."Focus4" or "Defend<index>".
 			string job = string.Empty;
 			int obj = 0;
+			job = a[2].TrimEnd("0123456789".ToCharArray());
+			if( job.Length < a[2].Length )
+				obj = int.Parse(a[2].Substring(job.Length));
 			Team1Info[id].trans = SpawnGladiator(b,c,1,id,job,obj);
 			Team1Info[id].trans.position = Spawn1.position;
 			Team1Info[id].trans.rotation = Spawn1.rotation;
