@@ -295,7 +295,7 @@ public class MenuScript : MonoBehaviour
 			{
 				string[] splitname = namesarray[i].Split(" "[0]);
 				int lvl = int.Parse(splitname[1]) + 1;
-				string newname = splitname[0] + " " + lvl;
+				string newname = splitname[0] + " " + lvl + " " + splitname[2];
 				namesarray[i] = newname;
 				AllTeamArrayClasses[i] = newname;
 				ChangeModel(splitname[0],lvl);
