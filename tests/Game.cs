@@ -14,12 +14,12 @@ public class Game
     public string Screen;
     public string Log = string.Empty;
 
-    public Game(Action prefs = null, int seed = 1)
+    public Game(Action prefs = null)
     {
         string file = Path.Combine(Path.GetTempPath(), "arena-test-" + Guid.NewGuid() + ".txt");
         PlayerPrefs.UseFile(file);
         if (prefs != null) prefs();
-        UnityEngine.Random.InitState(seed);
+        UnityEngine.Random.InitState(1);
         Host = new Host(file);
         Do("wait 0");
     }
