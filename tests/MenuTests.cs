@@ -13,6 +13,7 @@ public class MenuTests
         Assert.Equal(1500, PlayerPrefs.GetInt("Money"));
         string sale = g.Do("click Organize Army", "click Buy New Fighters");
         Assert.Equal(8, Regex.Matches(sale, "Button \"\\w+ lvl 1\"").Count);
+        Assert.Matches("\"OneHand lvl 1\".*\\s.*\"Shield lvl 1\".*\\s.*\"TwoHand lvl 1\".*\\s.*\"Ranged lvl 1\"", sale);
     }
 
     [Fact]

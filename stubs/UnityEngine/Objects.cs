@@ -24,7 +24,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, ((GameObject)original).transform.position, ((GameObject)original).transform.rotation); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject src = (GameObject)original;
