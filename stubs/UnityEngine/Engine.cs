@@ -78,8 +78,9 @@ namespace UnityEngine
                 if (!c.owner || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
                 else if (c.frame < frame && Time.time >= c.resumeAt) { Advance(c); if (c.done) coroutines.Remove(c); }
             Each("LateUpdate");
-            // Two GUI passes a frame, as Unity's event and repaint passes; the second one is what is drawn.
-            for (int pass = 0; pass < 2; pass++) { GUI.BeginFrame(); Each("OnGUI"); }
+            // Two GUI passes a frame, as Unity's event and repaint passes: a click is seen by the first one,
+            // and the second one is what is drawn.
+            for (int pass = 0; pass < 2; pass++) { GUI.BeginFrame(); Each("OnGUI"); GUI.clickText = null; }
             foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
                 if (Time.time >= d.Value) { destroyQueue.Remove(d); DestroyNow(d.Key); }
             if (SceneManager.pending >= 0 && SceneManager.pendingFrame < frame) LoadPending();
