@@ -83,8 +83,10 @@ public class AIScript : MonoBehaviour
 	{
 		if (!Fighting || Dead || PlayerControlled) return;
 		Transform guard = null;
-		if (Job == "Defend" && Master.RequestDefendTarget(Obj, Team) != transform)
+		if (Job == "Defend")
 			guard = Master.RequestDefendTarget(Obj, Team);
+		if (guard == transform)
+			guard = null;
 		if (Job == "Focus")
 			Target = ClosestOfClass();
 		else

@@ -11,11 +11,17 @@ public class PlayerScript : MonoBehaviour
 	[HideInInspector]
 	public bool OnChar;
 	private Transform MyChar;
+	private SpawnMasterScript Master;
 	public PlayerScript ()
 	{
 		WalkSpeed = 3f;
 		TurnSpeed = 120f;
 		TacticalHeight = 30f;
+	}
+
+	public virtual void Start () 
+	{
+		Master = FindObjectOfType(typeof(SpawnMasterScript)) as SpawnMasterScript;
 	}
 
 	public virtual void TakeOver (Transform tar) 
@@ -37,7 +43,7 @@ public class PlayerScript : MonoBehaviour
 		OnChar = false;
 		(GetComponent(typeof(SmoothFollow)) as SmoothFollow).target = null;
 		if (died && PlayerPrefs.GetInt("TakeOverOnDeath") == 1)
-			(FindObjectOfType(typeof(SpawnMasterScript)) as SpawnMasterScript).TakeOverBestBet();
+			Master.TakeOverBestBet();
 	}
 
 	public virtual void TacticalMode () 
@@ -53,9 +59,8 @@ public class PlayerScript : MonoBehaviour
 	{
 		if (GamePaused) return;
 		if (Input.GetKeyDown(KeyCode.T)) TacticalMode();
-		SpawnMasterScript master = FindObjectOfType(typeof(SpawnMasterScript)) as SpawnMasterScript;
 		if (!OnChar) {
-			if (Input.GetKeyDown(KeyCode.F)) master.TakeOverBestBet();
+			if (Input.GetKeyDown(KeyCode.F)) Master.TakeOverBestBet();
 			return;
 		}
 		if (Input.GetKey(KeyCode.W)) MyChar.position = MyChar.position + MyChar.forward * WalkSpeed * Time.deltaTime;
@@ -64,7 +69,7 @@ public class PlayerScript : MonoBehaviour
 		if (Input.GetKey(KeyCode.D)) MyChar.Rotate(Vector3.up * TurnSpeed * Time.deltaTime);
 		if (Input.GetKeyDown(KeyCode.Space)) {
 			AIScript me = MyChar.GetComponent(typeof(AIScript)) as AIScript;
-			me.Target = master.PlayerWantsTarget(MyChar);
+			me.Target = Master.PlayerWantsTarget(MyChar);
 			if (!me.Target) return;
 			Transform circle = ((GameObject)Instantiate(TargetCirclePfb, me.Target.position, Quaternion.identity)).transform;
 			circle.parent = me.Target;
