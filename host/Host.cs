@@ -80,7 +80,6 @@ namespace ArenaHost
             Input.mouseDown = true;
             Frames(0, null);
             Input.mouseUp = true;
-            GUI.clickText = null;
             return null;
         }
 

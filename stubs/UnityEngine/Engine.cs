@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
             foreach (GameObject g in scene.ToArray())
-                if (g.activeInHierarchy && !g.destroyed)
+                if (g.activeInHierarchy)
                     foreach (Component c in g.components.ToArray())
                         if (c is MonoBehaviour && ((MonoBehaviour)c).enabled && !c.destroyed) list.Add((MonoBehaviour)c);
             return list;

@@ -106,7 +106,7 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             foreach (GameObject g in Engine.scene)
-                if (g.name == name && g.activeInHierarchy && !g.destroyed) return g;
+                if (g.name == name && g.activeInHierarchy) return g;
             return null;
         }
     }
