@@ -153,8 +153,8 @@ public class AIScript : MonoBehaviour
 		if (Health > 0) return;
 		Dead = true;
 		Fighting = false;
-		Master.StartCoroutine(Master.RequestRespawn(Id, Team, RespawnDelay));
 		if (from.PlayerControlled) Master.PlayerKilledMe();
+		Master.StartCoroutine(Master.RequestRespawn(Id, Team, RespawnDelay));
 		if (PlayerControlled) {
 			Master.UpdateStats("Died", 0);
 			(GameObject.Find("PlayerGhost").GetComponent(typeof(PlayerScript)) as PlayerScript).ReleaseChar(true);

@@ -12,6 +12,7 @@ public class PlayerScript : MonoBehaviour
 	public bool OnChar;
 	private Transform MyChar;
 	private SpawnMasterScript Master;
+	private bool TakeOverNext;
 	public PlayerScript ()
 	{
 		WalkSpeed = 3f;
@@ -42,8 +43,8 @@ public class PlayerScript : MonoBehaviour
 		MyChar = null;
 		OnChar = false;
 		(GetComponent(typeof(SmoothFollow)) as SmoothFollow).target = null;
-		if (died && PlayerPrefs.GetInt("TakeOverOnDeath") == 1)
-			Master.TakeOverBestBet();
+		// With the option on, the next fighter is taken over as soon as one is alive (on a 1 vs. 1 map, its refill).
+		TakeOverNext = died && PlayerPrefs.GetInt("TakeOverOnDeath") == 1;
 	}
 
 	public virtual void TacticalMode () 
@@ -60,7 +61,10 @@ public class PlayerScript : MonoBehaviour
 		if (GamePaused) return;
 		if (Input.GetKeyDown(KeyCode.T)) TacticalMode();
 		if (!OnChar) {
-			if (Input.GetKeyDown(KeyCode.F)) Master.TakeOverBestBet();
+			if (Input.GetKeyDown(KeyCode.F) || (TakeOverNext && Master.BestTakeOverBet())) {
+				TakeOverNext = false;
+				Master.TakeOverBestBet();
+			}
 			return;
 		}
 		if (Input.GetKey(KeyCode.W)) MyChar.position = MyChar.position + MyChar.forward * WalkSpeed * Time.deltaTime;

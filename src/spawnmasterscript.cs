@@ -546,6 +546,8 @@ public class SpawnMasterScript : MonoBehaviour
 			Team2Info[id].Alive = false;
 		}
 		yield return new WaitForSeconds(delay);
+		if( !Spawn1 )
+			yield break;
 		if( team == 1 )
 		{
 			if( NextTeam1 < CompleteTeam1.Length && NextTeam1 < MaxMenSpawned )

@@ -174,6 +174,7 @@ public class ArenaTests
         Assert.False(circle);
         Assert.Contains("\"0 / 1 / 1 / Easy\"", s);
         Assert.Contains("\"Total Winnings: 300 Coins!\"", s);
+        Assert.Equal(5300, PlayerPrefs.GetInt("Money"));
         Assert.Matches("\"0 / 1 / 1 / Easy /  / [1-9]\\d* / 0 / 0\"", g.Do("click Continue"));
     }
 
@@ -188,6 +189,23 @@ public class ArenaTests
         Assert.True(player.OnChar);
         Assert.Equal(ById(1, 0).transform, Game.Find<SmoothFollow>("PlayerGhost").target);
         Assert.False(first.PlayerControlled);
+        // On map 1 no fighter is left at the death: the player takes over the refill when it comes.
+        g = Battle("Fighter", new[] { "Ranged 0 Charge", "OneHand 1 Charge" });
+        ById(1, 0).TakeHit(10000, ById(2, 0));
+        player = Game.Find<PlayerScript>("PlayerGhost");
+        g.Do("wait 3.1");
+        Assert.True(player.OnChar);
+        Assert.Equal("OneHand", Game.Find<SmoothFollow>("PlayerGhost").target.GetComponent<AIScript>().Class);
+    }
+
+    [Fact]
+    public void LeavingWhileARefillIsDueSpawnsNothingInTheMenu()
+    {
+        Game g = Battle("View", new[] { "Ranged 0 Charge", "OneHand 1 Charge" });
+        ById(1, 0).TakeHit(10000, ById(2, 0));
+        g.Do("wait 2.94", "key Escape", "click Exit To Menu", "click Yes");
+        Assert.Contains("\"Organize Army\"", g.Do("wait 0.2"));
+        Assert.Null(Object.FindObjectOfType(typeof(AIScript)));
     }
 
     [Fact]

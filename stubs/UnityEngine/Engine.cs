@@ -61,7 +61,9 @@ namespace UnityEngine
         internal static void Advance(Coroutine c)
         {
             c.frame = frame;
-            if (!c.routine.MoveNext()) { c.done = true; return; }
+            // As in Unity, an exception in a coroutine is logged and ends that coroutine.
+            try { if (!c.routine.MoveNext()) { c.done = true; return; } }
+            catch (Exception e) { Debug.Log(e.GetType().Name + ": " + e.Message); c.done = true; return; }
             WaitForSeconds w = c.routine.Current as WaitForSeconds;
             c.resumeAt = Time.time + (w != null ? w.seconds : 0);
         }
