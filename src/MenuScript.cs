@@ -592,6 +592,8 @@ public class MenuScript : MonoBehaviour
 						}
 						if(Showing == "OrganizeBuy")
 						{
+							ShownCharOrganize = 0;
+							ShownStatsHealth = 0;
 							Showing = "OrganizeUpgrade";
 						}
 						if(Showing == "Options")
@@ -774,6 +776,9 @@ public class MenuScript : MonoBehaviour
 							{
 								if(Showing == "Tactics")
 								{
+									ShowYesNo = false;
+									TactShowChars = false;
+									TactShowClass = false;
 									Showing = "PickFight";
 								}
 								else

@@ -109,6 +109,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void EscapeOnTheBuyScreenShowsAndUpgradesTheArmysFirstFighter()
+    {
+        Game g = Game.WithArmy("Shield 3 Charge");
+        g.Do("click Organize Army", "click Buy New Fighters", "click #8");
+        Assert.Contains("\"Shield Level 4", g.Do("key Escape"));
+        g.Do("click Upgrade Fighter", "click Yes");
+        Assert.Equal(new[] { "Shield 4 Charge" }, PlayerPrefsX.GetStringArray("AllChars"));
+        Assert.Equal(4000, PlayerPrefs.GetInt("Money"));
+    }
+
+    [Fact]
     public void TeamColourPicksOneOfThreeAndTheEnemyAnother()
     {
         Game g = Game.WithArmy("OneHand 0 Charge");
@@ -202,6 +213,14 @@ public class MenuTests
         foreach (AIScript f in Game.Fighters(1)) byId[f.Id] = f;
         Assert.Equal(new[] { "Focus", "Charge", "Defend" }, new[] { byId[0].Job, byId[1].Job, byId[2].Job });
         Assert.Equal(new[] { 2, 0, 2 }, new[] { byId[0].Obj, byId[1].Obj, byId[2].Obj });
+    }
+
+    [Fact]
+    public void BackOnTacticsWithAnOrderPickerOpenLeavesPickAFightsBackWorking()
+    {
+        Game g = Game.WithArmy("OneHand 0 Charge");
+        Assert.Contains("\"Pick another enemy\"", g.Do("click Fight", "click Tactics", "click Charge", "click Focus On", "click Archers", "click Back"));
+        Assert.Contains("\"Exit Game\"", g.Do("click Back"));
     }
 
     [Fact]
