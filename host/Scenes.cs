@@ -96,7 +96,14 @@ namespace ArenaHost
             sounds.ArrowHitSound = Sound(soundMaster, "ArrowHitSound");
             sounds.GruntSound = Sound(soundMaster, "GruntSound");
             GameObject bounds = new GameObject("ArenaBounds");
-            bounds.AddComponent<Collider>();
+            // Four trigger boxes just outside the floor, one a side; the spawn rows stand inside.
+            for (int side = 0; side < 4; side++)
+            {
+                Collider box = bounds.AddComponent<Collider>();
+                box.isTrigger = true;
+                box.center = Quaternion.Euler(0, 90 * side, 0) * new Vector3(0, 0, half + 6);
+                box.size = side % 2 == 0 ? new Vector3(2 * half + 22, 10, 10) : new Vector3(10, 10, 2 * half + 22);
+            }
             bounds.AddComponent<BoundsCollider>();
             GameObject fps = new GameObject("FPS");
             fps.AddComponent<GUIText>();

@@ -233,11 +233,11 @@ public class ArenaTests
     [Fact]
     public void BoundsPutAFighterBackInFrontOfItsSpawnAndTheFpsShows()
     {
-        Game g = Battle("View", new[] { "OneHand 0 Charge" });
-        AIScript foe = ById(2, 0);
-        foe.transform.position = new Vector3(100, 0, 100);
-        Game.Find<BoundsCollider>("ArenaBounds").OnTriggerEnter(foe.GetComponent<Collider>());
-        Assert.Equal(new Vector3(0, 0, 11), foe.transform.position);
+        Game g = Battle("Fighter", new[] { "OneHand 0 Charge" });
+        Transform me = ById(1, 0).transform;
+        // Turned to the east side, the fighter crosses it after 13 units and goes on from the spawn.
+        g.Do("hold D 0.75", "hold W 4.4");
+        Assert.True(Vector3.Distance(new Vector3(0, 0, -11), me.position) < 0.5f);
         Assert.Contains("GUIText FPS: 50.00", g.Screen);
     }
 }

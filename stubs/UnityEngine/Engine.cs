@@ -75,6 +75,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (MonoBehaviour b in Running())
                 if (!b.started) { b.started = true; Call(b, "Start"); }
+            Triggers();
             Each("Update");
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.owner || !c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
@@ -86,6 +87,25 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
                 if (Time.time >= d.Value) { destroyQueue.Remove(d); DestroyNow(d.Key); }
             if (SceneManager.pending >= 0 && SceneManager.pendingFrame < frame) LoadPending();
+        }
+
+        // The least of physics the scripts need: a trigger calls OnTriggerEnter on its object's behaviours when
+        // another object's position comes into its box.
+        static void Triggers()
+        {
+            List<Collider> all = new List<Collider>();
+            foreach (GameObject g in scene)
+                if (g.activeInHierarchy)
+                    foreach (Component c in g.components) if (c is Collider) all.Add((Collider)c);
+            foreach (Collider t in all)
+            {
+                if (!t.isTrigger) continue;
+                List<Collider> now = all.FindAll(o => !o.isTrigger && o.gameObject != t.gameObject && t.Contains(o.transform.position));
+                foreach (Collider o in now)
+                    if (!t.inside.Contains(o))
+                        foreach (MonoBehaviour b in Running()) if (b.gameObject == t.gameObject) Call(b, "OnTriggerEnter", o);
+                t.inside = now;
+            }
         }
 
         static void DestroyNow(Object o)

@@ -108,7 +108,18 @@ namespace UnityEngine
         public Material material;
     }
 
-    public class Collider : Component { }
+    // A box around the object's position, without rotation. A trigger box reports the objects that come into it.
+    public class Collider : Component
+    {
+        public bool isTrigger;
+        public Vector3 center, size;
+        internal List<Collider> inside = new List<Collider>();
+        internal bool Contains(Vector3 p)
+        {
+            Vector3 d = p - transform.position - center;
+            return System.Math.Abs(d.x) * 2 <= size.x && System.Math.Abs(d.y) * 2 <= size.y && System.Math.Abs(d.z) * 2 <= size.z;
+        }
+    }
 
     public class AudioSource : Behaviour
     {
