@@ -466,7 +466,7 @@ public class MenuScript : MonoBehaviour
 				// Hard adds fighters at the average level while they fit under the map maximum.
 				// Once the maximum is reached, each addition that did not fit becomes 4 extra
 				// levels spread over the existing enemies.
-				if(ShownEnemyArmy.length + j < MapMaxes[CurrentMap])
+				if(ShownEnemyArmy.length < MapMaxes[CurrentMap])
 				{
 					string clasz = GetClass(9) + " " + thisdif;
 					ShownEnemyArmy.Add(clasz);

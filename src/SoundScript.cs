@@ -39,12 +39,12 @@ public class SoundScript : MonoBehaviour
             if (t == 1)
             {
                 this.ParrySound1.position = pos;
-                this.ParrySound1.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+                this.ParrySound1.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
             }
             if (t == 2)
             {
                 this.ParrySound2.position = pos;
-                this.ParrySound2.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+                this.ParrySound2.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
             }
         }
         if (val == 1)
@@ -54,17 +54,17 @@ public class SoundScript : MonoBehaviour
             if (t == 1)
             {
                 this.SwordHitSound1.position = pos;
-                this.SwordHitSound1.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+                this.SwordHitSound1.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
             }
             if (t == 2)
             {
                 this.SwordHitSound2.position = pos;
-                this.SwordHitSound2.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+                this.SwordHitSound2.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
             }
             if (t == 3)
             {
                 this.SwordHitSound3.position = pos;
-                this.SwordHitSound3.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+                this.SwordHitSound3.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
             }
         }
         if (val == 2)
@@ -73,28 +73,28 @@ public class SoundScript : MonoBehaviour
             if (t == 1)
             {
                 this.DodgeSound1.position = pos;
-                this.DodgeSound1.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+                this.DodgeSound1.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
             }
             if (t == 2)
             {
                 this.DodgeSound2.position = pos;
-                this.DodgeSound2.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+                this.DodgeSound2.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
             }
         }
         if (val == 3)
         {
             this.ArrowShotSound.position = pos;
-            this.ArrowShotSound.GetComponent<AudioSource>().PlayScheduled(Time.time);
+            this.ArrowShotSound.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime);
         }
         if (val == 4)
         {
             this.ArrowHitSound.position = pos;
-            this.ArrowHitSound.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.1f);
+            this.ArrowHitSound.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.1f);
         }
         if (val == 5)
         {
             this.GruntSound.position = pos;
-            this.GruntSound.GetComponent<AudioSource>().PlayScheduled(Time.time + 0.05f);
+            this.GruntSound.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.05f);
         }
     }
 

@@ -112,13 +112,13 @@ public class SpawnMasterScript : MonoBehaviour
 		{
 			Team1Info[i] = new TeamInfo();
 			Team1Info[i].trans = null;
-			Team1Info[i].Alive = true;
+			Team1Info[i].Alive = false;
 			Team1Info[i].Target = null;
 			Team1Info[i].Class = String.Empty;
 			Team1Info[i].Level = 0;
 			Team2Info[i] = new TeamInfo();
 			Team2Info[i].trans = null;
-			Team2Info[i].Alive = true;
+			Team2Info[i].Alive = false;
 			Team2Info[i].Target = null;
 			Team2Info[i].Class = String.Empty;
 			Team2Info[i].Level = 0;
@@ -200,9 +200,10 @@ public class SpawnMasterScript : MonoBehaviour
 	
 	public void SpawnInitialTeams()
 	{
-		for( int i = 0; i < Team1Info.Length; i++ )
+		for( int i = 0; i < Team1Info.Length && i < CompleteTeam1.Length; i++ )
 		{
-			// Spawning stops at the first empty name. Slots after it keep a null trans.
+			// Spawning stops at the first empty name or the roster's end. Slots after it keep a null
+			// trans and stay dead.
 			if( CompleteTeam1[i] == string.Empty )
 			{
 				break;
@@ -210,7 +211,7 @@ public class SpawnMasterScript : MonoBehaviour
 			RequestGladiator(1,i,i);
 		}
 		
-		for( int i = 0; i < Team2Info.Length; i++ )
+		for( int i = 0; i < Team2Info.Length && i < CompleteTeam2.Length; i++ )
 		{
 			if( CompleteTeam2[i] == string.Empty )
 			{

@@ -22,7 +22,7 @@ namespace UnityEngine
         public static void Reset()
         {
             scene.Clear(); log.Clear(); destroyQueue.Clear(); coroutines.Clear();
-            Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
+            Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; AudioSettings.dspTime = 0;
             Application.quitting = false;
             SceneManager.pending = -1;
             Input.Clear();
@@ -73,6 +73,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
+            AudioSettings.dspTime += FrameTime;
             foreach (MonoBehaviour b in Running())
                 if (!b.started) { b.started = true; Call(b, "Start"); }
             Triggers();

@@ -127,6 +127,12 @@ namespace UnityEngine
         public void PlayScheduled(double time) { isPlaying = true; }
     }
 
+    // The audio clock: it runs on with the frames, whatever the time scale.
+    public static class AudioSettings
+    {
+        public static double dspTime;
+    }
+
     public class GUIText : Behaviour
     {
         public string text;
