@@ -8,9 +8,9 @@ public class BoundsCollider : MonoBehaviour
 	{
 		// Respawn points sit one unit in front of each spawn transform; if either object is
 		// missing from the scene this line throws and no respawn is set.
-		Transform Spawn1 = (GameObject.Find("Spawn1") as GameObject).transform as Transform;
+		Transform Spawn1 = GameObject.Find("Spawn1").transform;
 		SpawnPos1 = (Spawn1.position + Spawn1.forward);
-		Transform Spawn2 = (GameObject.Find("Spawn2") as GameObject).transform as Transform;
+		Transform Spawn2 = GameObject.Find("Spawn2").transform;
 		SpawnPos2 = (Spawn2.position + Spawn2.forward);
 	}
 

@@ -31,7 +31,7 @@ public class FPSScript : MonoBehaviour
 		if (timeleft > 0) return;
 		// Shows the mean of the per-frame rates over the interval, e.g. rates of 60, 58 and 62
 		// give "60.00".
-		GetComponent<GUIText>().text = string.Empty+(accum/frames).ToString("f2");
+		GetComponent<GUIText>().text = (accum/frames).ToString("f2");
 		timeleft = updateInterval;
 		accum = 0;
 		frames = 0;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Boo.Lang;
 using UnityScript.Lang;
 
 [System.Serializable()]
@@ -101,7 +100,7 @@ public class MenuScript : MonoBehaviour
 		}
 		string[] newarm = PlayerPrefsX.GetStringArray("AllChars");
 		int j = 0;
-		while(j < ((object[])newarm).Length)
+		while(j < newarm.Length)
 		{
 			// A lone empty entry at index 0 is the stored marker for "no fighters", so the army
 			// stays empty and ArmySize stays 0.
@@ -221,12 +220,11 @@ public class MenuScript : MonoBehaviour
 		MyModel = ((GameObject)UnityEngine.Object.Instantiate(GladPfb,spawnhere,transform.rotation)).transform;
 		MyModel.eulerAngles = new Vector3(0,230,0);
 		string clothes = MyLib.GetClothingSetup(lvl);
-		int meleeInt = 0;
 		string[] Atks = MyLib.MeleeRanges(clas,lvl,1);
 		clothes = clothes + Atks[0];
 		// MeleeRanges with mode 1 returns an attack suffix that is appended to the clothing
 		// string, plus an integer melee value.
-		meleeInt = int.Parse(Atks[1]);
+		int meleeInt = int.Parse(Atks[1]);
 		((AIScript)MyModel.GetComponent(typeof(AIScript))).Initialize(clas,lvl,meleeInt,clothes,0,0,false,string.Empty,0);
 	}
 	/// <summary>
@@ -245,7 +243,7 @@ public class MenuScript : MonoBehaviour
 				if(i == ShownCharOrganize)
 				{
 					RandomForSale.Add(namesarray[i]);
-					string[] splitname = namesarray[i].Split(" "[0]);
+					string[] splitname = namesarray[i].Split(' ');
 					int lvl = int.Parse(splitname[1]);
 					cost += 1500 * lvl;
 				}
@@ -276,7 +274,7 @@ public class MenuScript : MonoBehaviour
 			string[] buitarr = newarr.ToBuiltin(typeof(string)) as string[];
 			PlayerPrefsX.SetStringArray("AllChars",buitarr);
 			AllTeamArrayClasses = new UnityScript.Lang.Array(buitarr);
-			ArmySize = ((object[])buitarr).Length;
+			ArmySize = buitarr.Length;
 		}
 		Money += cost;
 		PlayerPrefs.SetInt("Money",Money);
@@ -293,7 +291,7 @@ public class MenuScript : MonoBehaviour
 		{
 			if(i == ShownCharOrganize)
 			{
-				string[] splitname = namesarray[i].Split(" "[0]);
+				string[] splitname = namesarray[i].Split(' ');
 				int lvl = int.Parse(splitname[1]) + 1;
 				string newname = splitname[0] + " " + lvl + " " + splitname[2];
 				namesarray[i] = newname;
@@ -331,7 +329,7 @@ public class MenuScript : MonoBehaviour
 		}
 		string[] buitarr = newarr.ToBuiltin(typeof(string)) as string[];
 		PlayerPrefsX.SetStringArray("AllChars",buitarr);
-		ArmySize = ((object[])buitarr).Length;
+		ArmySize = buitarr.Length;
 	}
 	/// <summary>
 	/// Index 9 means a random class; Range(0,4) with int bounds gives 0 to 3. Any index not in 1 to
@@ -395,7 +393,7 @@ public class MenuScript : MonoBehaviour
 		int i = 0;
 		while(i < ShownEnemyArmy.length)
 		{
-			string[] splitcurrent = ShownEnemyArmy[i].ToString().Split(" "[0]);
+			string[] splitcurrent = ShownEnemyArmy[i].ToString().Split(' ');
 			int lvl = int.Parse(splitcurrent[1]);
 			// Returns once the extra levels are used up; levels left over when the loop ends are
 			// dropped.
@@ -422,9 +420,9 @@ public class MenuScript : MonoBehaviour
 		ShownEnemyArmy = new UnityScript.Lang.Array();
 		int thisdif = 0;
 		int i = 0;
-		while(i < ((object[])armfc).Length)
+		while(i < armfc.Length)
 		{
-			string[] splitstart = armfc[i].Split(" "[0]);
+			string[] splitstart = armfc[i].Split(' ');
 			int managelvl = int.Parse(splitstart[1]);
 			string clasz = GetClass(9) + " " + managelvl;
 			ShownEnemyArmy.Add(clasz);
@@ -453,7 +451,7 @@ public class MenuScript : MonoBehaviour
 				// Easy drops fighters from the end, but never below the map's minimum size.
 				if(ShownEnemyArmy.length > MapSizes[CurrentMap])
 				{
-					((System.Collections.CollectionBase)ShownEnemyArmy).RemoveAt(ShownEnemyArmy.length - 1);
+					ShownEnemyArmy.RemoveAt(ShownEnemyArmy.length - 1);
 				}
 				j++;
 			}
@@ -496,7 +494,7 @@ public class MenuScript : MonoBehaviour
 		{
 			order = order + "0";
 		}
-		string[] splitone = armfc[val].Split(" "[0]);
+		string[] splitone = armfc[val].Split(' ');
 		string setcommand = splitone[0] + " " + splitone[1] + " " + order;
 		armfc[val] = setcommand;
 		AllTeamArrayClasses[val] = setcommand;
@@ -506,7 +504,7 @@ public class MenuScript : MonoBehaviour
 	{
 		string[] armfc = PlayerPrefsX.GetStringArray("AllChars");
 		string pickwhere = "Defend" + val2;
-		string[] splitone = armfc[val].Split(" "[0]);
+		string[] splitone = armfc[val].Split(' ');
 		string setcommand = splitone[0] + " " + splitone[1] + " " + pickwhere;
 		armfc[val] = setcommand;
 		AllTeamArrayClasses[val] = setcommand;
@@ -516,7 +514,7 @@ public class MenuScript : MonoBehaviour
 	{
 		string[] armfc = PlayerPrefsX.GetStringArray("AllChars");
 		string pickwhere = "Focus" + val2;
-		string[] splitone = armfc[val].Split(" "[0]);
+		string[] splitone = armfc[val].Split(' ');
 		string setcommand = splitone[0] + " " + splitone[1] + " " + pickwhere;
 		armfc[val] = setcommand;
 		AllTeamArrayClasses[val] = setcommand;
@@ -534,7 +532,7 @@ public class MenuScript : MonoBehaviour
 		armfc[val + other] = temp;
 		AllTeamArrayClasses = new UnityScript.Lang.Array();
 		int j = 0;
-		while(j < ((object[])armfc).Length)
+		while(j < armfc.Length)
 		{
 			AllTeamArrayClasses.Add(armfc[j]);
 			j++;
@@ -912,7 +910,7 @@ public class MenuScript : MonoBehaviour
 		if(GUI.Button(new Rect(Screen.width * 0.1f,Screen.height * 0.82f,Screen.width * 0.35f,Screen.height * 0.1f),"Start Battle"))
 		{
 			LoadScreen = true;
-			ShowTip = UnityEngine.Random.Range(0,((object[])AllTips).Length);
+			ShowTip = UnityEngine.Random.Range(0,AllTips.Length);
 			// The ad object and the spawn master are kept across the load. Scene index CurrentMap
 			// + 1 assumes the menu is scene 0 and the maps follow in order.
 			UnityEngine.Object.DontDestroyOnLoad(Commercial.gameObject);
@@ -967,8 +965,8 @@ public class MenuScript : MonoBehaviour
 		GUI.enabled = true;
 		string[] printarm = ShownEnemyArmy.ToBuiltin(typeof(string)) as string[];
 		GUI.Box(new Rect(Screen.width * 0.55f,Screen.height * 0.4f,Screen.width * 0.4f,Screen.height * 0.4f),string.Empty);
-		GUI.Label(new Rect(Screen.width * 0.55f,Screen.height * 0.8f,Screen.width * 0.4f,Screen.height * 0.1f),"Total men: " + ((object[])printarm).Length);
-		float viewheight = Screen.height * 0.07f * ((object[])printarm).Length;
+		GUI.Label(new Rect(Screen.width * 0.55f,Screen.height * 0.8f,Screen.width * 0.4f,Screen.height * 0.1f),"Total men: " + printarm.Length);
+		float viewheight = Screen.height * 0.07f * printarm.Length;
 		if(!(viewheight >= Screen.height * 0.4f))
 		{
 			viewheight = Screen.height * 0.4f;
@@ -976,9 +974,9 @@ public class MenuScript : MonoBehaviour
 		ScrollPosition3 = GUI.BeginScrollView(new Rect(Screen.width * 0.6f,Screen.height * 0.4f,Screen.width * 0.35f,Screen.height * 0.4f),ScrollPosition3,new Rect(0,0,Screen.width * 0.3f,viewheight),false,true);
 		float tempY = 0;
 		int k = 0;
-		while(k < ((object[])printarm).Length)
+		while(k < printarm.Length)
 		{
-			string[] splitclass = printarm[k].Split(" "[0]);
+			string[] splitclass = printarm[k].Split(' ');
 			string clasname = splitclass[0];
 			int clasvl = int.Parse(splitclass[1]);
 			GUI.Label(new Rect(0,tempY,Screen.width * 0.3f,Screen.height * 0.07f),clasname + " lvl " + (clasvl + 1));
@@ -1013,10 +1011,10 @@ public class MenuScript : MonoBehaviour
 		float tempY = 0;
 		{
 			int j = 0;
-			while(j < ((object[])armfc).Length)
+			while(j < armfc.Length)
 			{
 				GUI.Label(new Rect(0,tempY,Screen.width * 0.05f,Screen.height * 0.1f),(j + 1).ToString());
-				string[] splitclass = armfc[j].Split(" "[0]);
+				string[] splitclass = armfc[j].Split(' ');
 				string clasname = splitclass[0];
 				int clasvl = int.Parse(splitclass[1]);
 				if(j == ShownCharOrganize)
@@ -1108,7 +1106,7 @@ public class MenuScript : MonoBehaviour
 		{
 			GUI.enabled = true;
 		}
-		if(ShownCharOrganize >= ((object[])armfc).Length - 1)
+		if(ShownCharOrganize >= armfc.Length - 1)
 		{
 			GUI.enabled = false;
 		}
@@ -1120,7 +1118,7 @@ public class MenuScript : MonoBehaviour
 		GUI.enabled = true;
 		if(TactShowClass)
 		{
-			string[] splitclass = armfc[ShownCharOrganize].Split(" "[0]);
+			string[] splitclass = armfc[ShownCharOrganize].Split(' ');
 			int Focus = int.Parse(splitclass[2].Substring(5,splitclass[2].Length - 5));
 			GUI.Box(new Rect(Screen.width * 0.34f,Screen.height * 0.3f,Screen.width * 0.32f,Screen.height * 0.44f),string.Empty);
 			if(Focus == 1)
@@ -1198,7 +1196,7 @@ public class MenuScript : MonoBehaviour
 		}
 		if(ShowYesNo)
 		{
-			string[] splitclass = armfc[ShownCharOrganize].Split(" "[0]);
+			string[] splitclass = armfc[ShownCharOrganize].Split(' ');
 			string orderz = splitclass[2];
 			GUI.Box(new Rect(Screen.width * 0.34f,Screen.height * 0.3f,Screen.width * 0.32f,Screen.height * 0.34f),string.Empty);
 			if(orderz.StartsWith("Charge"))
@@ -1259,7 +1257,7 @@ public class MenuScript : MonoBehaviour
 			int j = 0;
 			while(j < RandomForSale.length)
 			{
-				string[] splitclass = forsal[j].Split(" "[0]);
+				string[] splitclass = forsal[j].Split(' ');
 				string clasname = splitclass[0];
 				int clasvl = int.Parse(splitclass[1]);
 				if(j == ShownCharOrganize)
@@ -1300,7 +1298,7 @@ public class MenuScript : MonoBehaviour
 				// forsal.
 				if(forsal.Length > 0 && !string.IsNullOrEmpty(forsal[ShownCharOrganize]))
 				{
-					string[] splitclass = forsal[ShownCharOrganize].Split(" "[0]);
+					string[] splitclass = forsal[ShownCharOrganize].Split(' ');
 					LoadStats(splitclass[0],int.Parse(splitclass[1]));
 					YesNoText = "Are you sure you want to buy this level " + ShownStatsLevel + " " + ShownStatsClass + " Fighter for " + ShownStatsCost.ToString("n0") + " coins?";
 					tobuy = forsal[ShownCharOrganize];
@@ -1391,12 +1389,12 @@ public class MenuScript : MonoBehaviour
 			float tempY = 0;
 			{
 				int j = 0;
-				while(j < ((object[])armfc).Length)
+				while(j < armfc.Length)
 				{
-					string[] splitclass = armfc[j].Split(" "[0]);
+					string[] splitclass = armfc[j].Split(' ');
 					string clasname = splitclass[0];
 					// Skips the lone empty-string entry that marks an empty army.
-					if(((object[])splitclass).Length < 2)
+					if(splitclass.Length < 2)
 					{
 						break;
 					}
@@ -1432,7 +1430,7 @@ public class MenuScript : MonoBehaviour
 			{
 				GUI.enabled = true;
 			}
-			if(ShownCharOrganize >= ((object[])armfc).Length - 1)
+			if(ShownCharOrganize >= armfc.Length - 1)
 			{
 				GUI.enabled = false;
 			}
@@ -1452,9 +1450,9 @@ public class MenuScript : MonoBehaviour
 			}
 			else
 			{
-				if(((object[])armfc).Length != 0 && armfc[ShownCharOrganize] != string.Empty)
+				if(armfc.Length != 0 && armfc[ShownCharOrganize] != string.Empty)
 				{
-					string[] splitclass = armfc[ShownCharOrganize].Split(" "[0]);
+					string[] splitclass = armfc[ShownCharOrganize].Split(' ');
 					LoadStats(splitclass[0],int.Parse(splitclass[1]));
 				}
 			}
@@ -1465,7 +1463,7 @@ public class MenuScript : MonoBehaviour
 			}
 			if(GUI.Button(new Rect(Screen.width * 0.05f,Screen.height * 0.7f,Screen.width * 0.3f,Screen.height * 0.1f),"Sell Fighter"))
 			{
-				string[] splitclass = armfc[ShownCharOrganize].Split(" "[0]);
+				string[] splitclass = armfc[ShownCharOrganize].Split(' ');
 				int level = int.Parse(splitclass[1]);
 				level = level * 1500 + 1500;
 				YesNoShow = 2;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Boo.Lang;
 using UnityScript.Lang;
 
 [Serializable]
@@ -63,9 +62,7 @@ public class SpawnMasterScript : MonoBehaviour
 	
 	public void SetSpawnMaster( UnityScript.Lang.Array AllTeam1, UnityScript.Lang.Array AllTeam2, int MenAtTime, int MaxMen, int Diff )
 	{
-		CompleteTeam1 = new String[AllTeam1.length];
 		CompleteTeam1 = (AllTeam1.ToBuiltin(typeof(String)) as String[]);
-		CompleteTeam2 = new String[AllTeam2.length];
 		CompleteTeam2 = (AllTeam2.ToBuiltin(typeof(String)) as String[]);
 		MenPerTeam = MenAtTime;
 		MaxMenSpawned = MaxMen;
@@ -139,9 +136,8 @@ public class SpawnMasterScript : MonoBehaviour
 			String b = a[0];
 			int c = int.Parse(a[1]);
 			// The third word is the order from the Tactics screen: "Charge", "Focus1".."Focus4" or "Defend<index>".
-			string job = string.Empty;
+			string job = a[2].TrimEnd("0123456789".ToCharArray());
 			int obj = 0;
-			job = a[2].TrimEnd("0123456789".ToCharArray());
 			if( job.Length < a[2].Length )
 				obj = int.Parse(a[2].Substring(job.Length));
 			Team1Info[id].trans = SpawnGladiator(b,c,1,id,job,obj);
@@ -432,14 +428,13 @@ public class SpawnMasterScript : MonoBehaviour
 	
 	public Transform RequestClosestTarget( int id, int team )
 	{
-		bool alive = true;
 		float Dis = 1000.0f;
 		Transform Close = null;
 		if( team == 2 )
 		{
 			for( int i = 0; i < Team1Info.Length; i++ )
 			{
-				if( Team1Info[i].Alive == alive )
+				if( Team1Info[i].Alive )
 				{
 					// Only living foes within 1000 units are considered. The result, which may be
 					// null, is stored as this fighter's target.
@@ -457,7 +452,7 @@ public class SpawnMasterScript : MonoBehaviour
 		{
 			for( int i = 0; i < Team2Info.Length; i++ )
 			{
-				if( Team2Info[i].Alive == alive )
+				if( Team2Info[i].Alive )
 				{
 					float ThisDis = Vector3.Distance(Team1Info[id].trans.position,Team2Info[i].trans.position);
 					if( ThisDis < Dis )
@@ -474,18 +469,17 @@ public class SpawnMasterScript : MonoBehaviour
 	
 	public void GameOverAnim( int team )
 	{
-		bool alive = true;
 		if( team == 1 )
 		{
 			// Only the living fighters of the given team are told the match is over.
 			for( int i = 0; i < Team1Info.Length; i++ )
-				if( Team1Info[i].Alive == alive )
+				if( Team1Info[i].Alive )
 					(Team1Info[i].trans.GetComponent(typeof(AIScript)) as AIScript).GameOver();
 		}
 		else
 		{
 			for( int i = 0; i < Team2Info.Length; i++ )
-				if( Team2Info[i].Alive == alive )
+				if( Team2Info[i].Alive )
 					(Team2Info[i].trans.GetComponent(typeof(AIScript)) as AIScript).GameOver();
 		}
 		
@@ -566,21 +560,20 @@ public class SpawnMasterScript : MonoBehaviour
 		PersonalKills++;
 	}
 	
-	public Transform SpawnGladiator( String Class, int level, int team, int id, string job, object obj )
+	public Transform SpawnGladiator( String Class, int level, int team, int id, string job, int obj )
 	{
 		String clothes = MyLib.GetClothingSetup(level);
-		int hyp = 0;
 		string[] range = MyLib.MeleeRanges(Class,level,1);
 		// The melee range string is appended to the clothing setup. Its second element must parse
 		// as an int.
 		clothes += range[0];
-		hyp = int.Parse(range[1]);
+		int hyp = int.Parse(range[1]);
 		
 		Transform ret = ((GameObject)Instantiate(GladiatorPfb, transform.position, transform.rotation)).transform;
 		// Fighters are tagged "Team1" or "Team2".
 		string tag = "Team" + team.ToString();
 		
-		(ret.GetComponent(typeof(AIScript)) as AIScript).Initialize(Class,level,hyp,clothes,team,id,true,job,Boo.Lang.Runtime.RuntimeServices.UnboxInt32(obj));
+		(ret.GetComponent(typeof(AIScript)) as AIScript).Initialize(Class,level,hyp,clothes,team,id,true,job,obj);
 		ret.tag = tag;
 		return ret;
 		
@@ -592,9 +585,9 @@ public class SpawnMasterScript : MonoBehaviour
 		if( !Spawn1 )
 			return;
 		// Fonts scale with screen width. For example, 1280 pixels gives size 38.
-		GUI.skin.button.fontSize = UnityBuiltins.parseInt((Screen.width * 0.03f));
-		GUI.skin.label.fontSize = UnityBuiltins.parseInt((Screen.width * 0.03f));
-		GUI.skin.box.fontSize = UnityBuiltins.parseInt((Screen.width * 0.03f));
+		GUI.skin.button.fontSize = (int)(Screen.width * 0.03f);
+		GUI.skin.label.fontSize = (int)(Screen.width * 0.03f);
+		GUI.skin.box.fontSize = (int)(Screen.width * 0.03f);
 		
 		// Screens take precedence in this order: loading, exit confirmation, pause menu, then HUD
 		// or end screens.
@@ -679,12 +672,9 @@ public class SpawnMasterScript : MonoBehaviour
 						// This must stay identical to the formula in SaveWinnings so the shown
 						// total equals what was saved. For example, 3 team kills and 2 personal
 						// kills on Hard give 600 + 200 + 160 = 960.
-						int monstarget = 0;
-						int monpk = 0;
+						int monstarget = MenKilled * 200;
+						int monpk = PersonalKills * 100;
 						int moneasy = 0;
-						monstarget = (MenKilled * 200);
-						monpk = PersonalKills * 100;
-						moneasy = 0;
 						int Tot = (monstarget + monpk);
 						if( Difficulty == "Normal" )
 							moneasy = (int)(Tot * 0.1f);

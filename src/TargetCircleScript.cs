@@ -16,14 +16,10 @@ public class TargetCircleScript : UnityEngine.MonoBehaviour
         else
         {
             // The step is per frame, not scaled by deltaTime, so pulse speed follows frame rate.
-            float newZ = this.transform.localScale.z - 0.03f;
-            UnityEngine.Vector3 scaleZ = this.transform.localScale;
-            scaleZ.z = newZ;
-            this.transform.localScale = scaleZ;
-            float newX = this.transform.localScale.x - 0.03f;
-            UnityEngine.Vector3 scaleX = this.transform.localScale;
-            scaleX.x = newX;
-            this.transform.localScale = scaleX;
+            UnityEngine.Vector3 scale = this.transform.localScale;
+            scale.z -= 0.03f;
+            scale.x -= 0.03f;
+            this.transform.localScale = scale;
         }
         if (ChangeCount >= 3)
             UnityEngine.Object.Destroy(this.gameObject);

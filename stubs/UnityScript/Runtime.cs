@@ -1,4 +1,4 @@
-// Small replacement for the UnityScript/Boo runtime pieces the scripts call (not the real runtime).
+// Small replacement for the UnityScript runtime piece the scripts call (not the real runtime).
 using System;
 using System.Collections;
 
@@ -24,18 +24,5 @@ namespace UnityScript.Lang
             InnerList.CopyTo(result, 0);
             return result;
         }
-    }
-
-    public static class UnityBuiltins
-    {
-        public static int parseInt(float value) { return (int)value; }
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static int UnboxInt32(object value) { return Convert.ToInt32(value); }
     }
 }
