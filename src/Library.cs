@@ -2,10 +2,6 @@ using UnityEngine;
 [System.Serializable]
 public class Library : MonoBehaviour 
 {
-	public Library ()
-	{
-	}
-
 	[System.NonSerialized]
 	public static string[] ClothingSetupPerLevel = new string[] {"00000", "00001", "00011", "00111", "01111", "01112", "01122", "01222", "02222", "02223", "02233", "02333", "03333", "13333"};
 	[System.NonSerialized]

@@ -1752,7 +1752,4 @@ public class MenuScript : MonoBehaviour
 			Showing = "OrganizeUpgrade";
 		}
 	}
-	public virtual void Main()
-	{
-	}
 }

@@ -46,8 +46,4 @@ public class SmoothFollow : MonoBehaviour
         this.transform.position = new Vector3(this.transform.position.x, currentHeight, this.transform.position.z);
         this.transform.LookAt(this.target.position + this.Offset);
     }
-
-    public virtual void Main()
-    {
-    }
 }

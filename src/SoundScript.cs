@@ -97,8 +97,4 @@ public class SoundScript : MonoBehaviour
             this.GruntSound.GetComponent<AudioSource>().PlayScheduled(AudioSettings.dspTime + 0.05f);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
