@@ -418,7 +418,7 @@ public class MenuScript : MonoBehaviour
 		ShownEnemyTactic = "None";
 		string[] armfc = AllTeamArrayClasses.ToBuiltin(typeof(string)) as string[];
 		ShownEnemyArmy = new UnityScript.Lang.Array();
-		int thisdif = 0;
+		int averagelvl = 0;
 		int i = 0;
 		while(i < armfc.Length)
 		{
@@ -426,7 +426,7 @@ public class MenuScript : MonoBehaviour
 			int managelvl = int.Parse(splitstart[1]);
 			string clasz = GetClass(9) + " " + managelvl;
 			ShownEnemyArmy.Add(clasz);
-			thisdif += int.Parse(splitstart[1]);
+			averagelvl += int.Parse(splitstart[1]);
 			// The enemy mirrors at most MapMaxes[CurrentMap] of the player's fighters, each with
 			// the same level and a random class.
 			if(i >= MapMaxes[CurrentMap] - 1)
@@ -436,7 +436,7 @@ public class MenuScript : MonoBehaviour
 			i++;
 		}
 		// The whole-number average level of the fighters copied, e.g. levels 2, 3, 5 give 10 / 3 = 3.
-		thisdif /= ShownEnemyArmy.length;
+		averagelvl /= ShownEnemyArmy.length;
 		// About 30% of the copied count, at least 1. Example: 7 fighters give (int)2.1 = 2.
 		int howmanylvls = (int)(ShownEnemyArmy.length * 0.3f);
 		if(howmanylvls < 1)
@@ -466,7 +466,7 @@ public class MenuScript : MonoBehaviour
 				// levels spread over the existing enemies.
 				if(ShownEnemyArmy.length < MapMaxes[CurrentMap])
 				{
-					string clasz = GetClass(9) + " " + thisdif;
+					string clasz = GetClass(9) + " " + averagelvl;
 					ShownEnemyArmy.Add(clasz);
 				}
 				else

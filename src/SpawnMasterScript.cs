@@ -132,15 +132,15 @@ public class SpawnMasterScript : MonoBehaviour
 		{
 			// Roster entries are "Class Level Order", separated by a single space. The second word must
 			// parse as an int.
-			String[] a = CompleteTeam1[who].Split(new char[]{' '});
-			String b = a[0];
-			int c = int.Parse(a[1]);
+			String[] words = CompleteTeam1[who].Split(new char[]{' '});
+			String clas = words[0];
+			int lvl = int.Parse(words[1]);
 			// The third word is the order from the Tactics screen: "Charge", "Focus1".."Focus4" or "Defend<index>".
-			string job = a[2].TrimEnd("0123456789".ToCharArray());
+			string job = words[2].TrimEnd("0123456789".ToCharArray());
 			int obj = 0;
-			if( job.Length < a[2].Length )
-				obj = int.Parse(a[2].Substring(job.Length));
-			Team1Info[id].trans = SpawnGladiator(b,c,1,id,job,obj);
+			if( job.Length < words[2].Length )
+				obj = int.Parse(words[2].Substring(job.Length));
+			Team1Info[id].trans = SpawnGladiator(clas,lvl,1,id,job,obj);
 			Team1Info[id].trans.position = Spawn1.position;
 			Team1Info[id].trans.rotation = Spawn1.rotation;
 			
@@ -158,19 +158,19 @@ public class SpawnMasterScript : MonoBehaviour
 			Team1Info[id].trans.position += Spawn1.right * whosleft;
 			
 			Team1Info[id].Alive = true;
-			Team1Info[id].Class = b;
+			Team1Info[id].Class = clas;
 			Team1Info[id].Target = null;
-			Team1Info[id].Level = c;
+			Team1Info[id].Level = lvl;
 			NextTeam1++;
 		}
 		else
 		{
-			String[] a = CompleteTeam2[who].Split(new char[]{' '});
-			String b = a[0];
-			int c = int.Parse(a[1]);
+			String[] words = CompleteTeam2[who].Split(new char[]{' '});
+			String clas = words[0];
+			int lvl = int.Parse(words[1]);
 			string job = string.Empty;
 			int obj = 0;
-			Team2Info[id].trans = SpawnGladiator(b,c,2,id,job,obj);
+			Team2Info[id].trans = SpawnGladiator(clas,lvl,2,id,job,obj);
 			Team2Info[id].trans.position = Spawn2.position;
 			Team2Info[id].trans.rotation = Spawn2.rotation;
 			
@@ -186,9 +186,9 @@ public class SpawnMasterScript : MonoBehaviour
 			Team2Info[id].trans.position += Spawn2.right * whosleft;
 			
 			Team2Info[id].Alive = true;
-			Team2Info[id].Class = b;
+			Team2Info[id].Class = clas;
 			Team2Info[id].Target = null;
-			Team2Info[id].Level = c;
+			Team2Info[id].Level = lvl;
 			NextTeam2++;
 		}
 		
@@ -489,17 +489,17 @@ public class SpawnMasterScript : MonoBehaviour
 	{
 		// Each team kill pays 200 and each personal kill pays 100. Normal adds 10% and Hard adds
 		// 20%, with the cast truncating. Easy, or an unset Difficulty, adds nothing.
-		int monkft = MenKilled * 200;
-		int monpk = PersonalKills * 100;
-		int moneasy = 0;
-		int WonMonster = (monkft + monpk);
+		int TeamKillMoney = MenKilled * 200;
+		int PersonalKillMoney = PersonalKills * 100;
+		int DifficultyBonus = 0;
+		int Winnings = (TeamKillMoney + PersonalKillMoney);
 		if( Difficulty == "Normal" )
-			moneasy = (int)(WonMonster * 0.1f);
+			DifficultyBonus = (int)(Winnings * 0.1f);
 		if( Difficulty == "Hard" )
-			moneasy = (int)(WonMonster * 0.2f);
-		WonMonster += moneasy;
+			DifficultyBonus = (int)(Winnings * 0.2f);
+		Winnings += DifficultyBonus;
 		int CurrMon = PlayerPrefs.GetInt("Money");
-		CurrMon += WonMonster;
+		CurrMon += Winnings;
 		PlayerPrefs.SetInt("Money",CurrMon);
 	}
 	
@@ -567,13 +567,13 @@ public class SpawnMasterScript : MonoBehaviour
 		// The melee range string is appended to the clothing setup. Its second element must parse
 		// as an int.
 		clothes += range[0];
-		int hyp = int.Parse(range[1]);
+		int melee = int.Parse(range[1]);
 		
 		Transform ret = ((GameObject)Instantiate(GladiatorPfb, transform.position, transform.rotation)).transform;
 		// Fighters are tagged "Team1" or "Team2".
 		string tag = "Team" + team.ToString();
 		
-		(ret.GetComponent(typeof(AIScript)) as AIScript).Initialize(Class,level,hyp,clothes,team,id,true,job,obj);
+		(ret.GetComponent(typeof(AIScript)) as AIScript).Initialize(Class,level,melee,clothes,team,id,true,job,obj);
 		ret.tag = tag;
 		return ret;
 		
@@ -672,19 +672,19 @@ public class SpawnMasterScript : MonoBehaviour
 						// This must stay identical to the formula in SaveWinnings so the shown
 						// total equals what was saved. For example, 3 team kills and 2 personal
 						// kills on Hard give 600 + 200 + 160 = 960.
-						int monstarget = MenKilled * 200;
-						int monpk = PersonalKills * 100;
-						int moneasy = 0;
-						int Tot = (monstarget + monpk);
+						int TeamKillMoney = MenKilled * 200;
+						int PersonalKillMoney = PersonalKills * 100;
+						int DifficultyBonus = 0;
+						int Winnings = (TeamKillMoney + PersonalKillMoney);
 						if( Difficulty == "Normal" )
-							moneasy = (int)(Tot * 0.1f);
+							DifficultyBonus = (int)(Winnings * 0.1f);
 						if( Difficulty == "Hard" )
-							moneasy = (int)(Tot * 0.2f);
-						Tot += moneasy;
+							DifficultyBonus = (int)(Winnings * 0.2f);
+						Winnings += DifficultyBonus;
 						GUI.Label(new Rect(Screen.width*0.65f,Screen.height*0.3f,Screen.width*0.3f,Screen.height*0.4f),
-							"" + "\r\n" + "+" + monstarget.ToString("n0") + "\r\n" + "+" + monpk.ToString("n0") + "\r\n" + "+" + moneasy.ToString("n0"));
+							"" + "\r\n" + "+" + TeamKillMoney.ToString("n0") + "\r\n" + "+" + PersonalKillMoney.ToString("n0") + "\r\n" + "+" + DifficultyBonus.ToString("n0"));
 						GUI.Label(new Rect(Screen.width*0.3f,Screen.height*0.75f,Screen.width*0.4f,Screen.height*0.1f),
-							"Total Winnings: " + Tot.ToString("n0") + " Coins!");
+							"Total Winnings: " + Winnings.ToString("n0") + " Coins!");
 					}
 					if( GUI.Button(new Rect(Screen.width*0.4f,Screen.height*0.85f,Screen.width*0.2f,Screen.height*0.1f), "Continue") )
 					{
