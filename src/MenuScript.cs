@@ -426,7 +426,7 @@ public class MenuScript : MonoBehaviour
 			int managelvl = int.Parse(splitstart[1]);
 			string clasz = GetClass(9) + " " + managelvl;
 			ShownEnemyArmy.Add(clasz);
-			averagelvl += int.Parse(splitstart[1]);
+			averagelvl += managelvl;
 			// The enemy mirrors at most MapMaxes[CurrentMap] of the player's fighters, each with
 			// the same level and a random class.
 			if(i >= MapMaxes[CurrentMap] - 1)
